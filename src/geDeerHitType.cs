@@ -1,0 +1,6 @@
+public enum geDeerHitType
+{
+	LegShot = 0,
+	HeadShot = 1,
+	BodyShot = 2,
+};
