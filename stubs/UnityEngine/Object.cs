@@ -260,11 +260,6 @@ namespace UnityEngine
 			set { localPosition = mParent == null ? value : value - mParent.position; }
 		}
 
-		public int childCount
-		{
-			get { return mChildren.Count; }
-		}
-
 		public Transform GetChild(int index)
 		{
 			return mChildren[index];
