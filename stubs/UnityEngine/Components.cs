@@ -14,6 +14,8 @@ namespace UnityEngine
 		public bool Raycast(Ray ray, out RaycastHit hit, float maxDistance)
 		{
 			hit = new RaycastHit();
+			if (!isActiveAndEnabled)
+				return false;
 			float near = 0, far = maxDistance;
 			for (int axis = 0; axis < 3; axis++)
 			{
@@ -29,7 +31,7 @@ namespace UnityEngine
 				near = Math.Max(near, Math.Min(t1, t2));
 				far = Math.Min(far, Math.Max(t1, t2));
 			}
-			if (!isActiveAndEnabled || near > far)
+			if (near > far)
 				return false;
 			hit = new RaycastHit { collider = this, distance = near, point = ray.origin + ray.direction * near };
 			return true;

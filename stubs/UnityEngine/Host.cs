@@ -91,8 +91,8 @@ namespace UnityEngine
 		static void Remove(Object item)
 		{
 			item.mDestroyed = true;
-			Component component = item as Component;
-			if (item is Component)
+			// A destroyed component compares equal to null, so its type is asked instead.
+			if (item is Component component)
 			{
 				component.gameObject.mComponents.Remove(component);
 				sComponents.Remove(component);
