@@ -62,6 +62,7 @@ public class DuckBaseClass : MonoBehaviour
 		{
 			float moveDuration = ( Vector3.Distance(prevPointPos, duckMoveWavePoints[t]) / LevelManager._instances._CurrentTargetSpeed);
 			movementActionList[t] = CMoveTo.create(mMovementActionObject, gameObject, duckMoveWavePoints[t], moveDuration);
+			prevPointPos = duckMoveWavePoints[t];
 		}
 	
 		movementActionList[duckMoveWavePoints.Length] = CCallFunc.createCallAfterDelay(mMovementActionObject, duckReachedDestination, 0.2f); // To delay the function call by very small amount...not very important though

@@ -88,6 +88,19 @@ public class JobTests
 		Assert.Equal(6, Math.Abs(deer.transform.position.x - x), 2);
 		Program.Wait(5);
 		Assert.Equal(2, Program.FieldDeer().Count);
+		TwoLegDeer walker = new GameObject("Walker").AddComponent<TwoLegDeer>();
+		walker.Walk(new Vector3(6, 0, 0), new Vector3(12, 0, 0));
+		Program.Wait(2.1f);
+		Assert.Equal(12, walker.transform.position.x, 1);
+	}
+	
+	// A deer of the tests' own that walks more than one leg.
+	class TwoLegDeer : DuckBaseClass
+	{
+		public void Walk(params Vector3[] points)
+		{
+			createDuckMovement(points);
+		}
 	}
 	
 	[Fact]
