@@ -174,7 +174,7 @@ public class DucksManager : MonoBehaviour
 	public void pauseAllDuckMovements()
 	{
 		
-		DuckBaseClass[] arrDuck = base.GetComponentsInChildren<DuckBaseClass>();
+		DuckBaseClass[] arrDuck = GetComponentsInChildren<DuckBaseClass>();
 		foreach(DuckBaseClass duck in arrDuck)
 		{
 		
@@ -187,7 +187,7 @@ public class DucksManager : MonoBehaviour
 	public void resumeAllDuckMovements()
 	{
 		this.enabled = true;
-		DuckBaseClass[] arrDuck = base.GetComponentsInChildren<DuckBaseClass>();
+		DuckBaseClass[] arrDuck = GetComponentsInChildren<DuckBaseClass>();
 		foreach(DuckBaseClass duck in arrDuck)
 		{
 			duck.resumeDuckMovement();	
