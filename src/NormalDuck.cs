@@ -90,9 +90,8 @@ public class NormalDuck : DuckBaseClass
 	private int mYlevell()
 	{
 		int rndmnum = UnityEngine.Random.Range(0,3);
-		bool flag = DucksManager.mInstance.hDeerPresant.Add(rndmnum);
 		
-		if(flag)
+		if(DucksManager.mInstance.hDeerPresant.Add(rndmnum))
 			return rndmnum;
 		else
 			return mYlevell();
