@@ -28,7 +28,7 @@ public class MauserRifle  : WeaponBaseClass {
 		GunNo=2;
 		WeaponsManager.mInstance.GunNoInWeaponsManager= GunNo;
 		
-		GunLevels._instances.CurrentLevelData(2);
+		GunLevels._instances.CurrentLevelData(GunNo);
 		
 		mNoOfBulletsInCatridge = GunLevels._instances._currentNumberOfBullet;
 		mReloadTimeForTheGun =GunLevels._instances._CurrentGunReloadingTime;

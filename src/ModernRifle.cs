@@ -28,7 +28,7 @@ public class ModernRifle  : WeaponBaseClass {
 		GunNo=4;
 		WeaponsManager.mInstance.GunNoInWeaponsManager= GunNo;
 		
-		GunLevels._instances.CurrentLevelData(4);
+		GunLevels._instances.CurrentLevelData(GunNo);
 		
 		mNoOfBulletsInCatridge = GunLevels._instances._currentNumberOfBullet;
 		mReloadTimeForTheGun =GunLevels._instances._CurrentGunReloadingTime;

@@ -35,7 +35,7 @@ public class SavageRifle : WeaponBaseClass {
 		
 		// This must run first, because the reads below take whatever level data is current at the
 		// time.
-		GunLevels._instances.CurrentLevelData(3);
+		GunLevels._instances.CurrentLevelData(GunNo);
 		
 		mNoOfBulletsInCatridge = GunLevels._instances._currentNumberOfBullet;
 		mReloadTimeForTheGun =GunLevels._instances._CurrentGunReloadingTime;

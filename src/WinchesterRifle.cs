@@ -33,7 +33,7 @@ public class WinchesterRifle  : WeaponBaseClass {
 		WeaponsManager.mInstance.GunNoInWeaponsManager= GunNo;
 		
 		// Must precede the reads below, which take the current level data.
-		GunLevels._instances.CurrentLevelData(1);
+		GunLevels._instances.CurrentLevelData(GunNo);
 		
 		mNoOfBulletsInCatridge = GunLevels._instances._currentNumberOfBullet;
 		mReloadTimeForTheGun =GunLevels._instances._CurrentGunReloadingTime;
