@@ -130,7 +130,7 @@ public class WeaponsManager : MonoBehaviour {
 			}
 			if(ClickCount % 4 == 3  )
 			{
-				mPlaySceanCamera.orthographicSize = 6;;
+				mPlaySceanCamera.orthographicSize = 6;
 				
 			}
 			if(ClickCount % 4 == 0 )
