@@ -7,7 +7,7 @@ using Xunit;
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 /// <summary>
-/// One test a job of shared/JOBS.md, through the example's scene, then the rules they rest on.
+/// One test for each of the game's jobs, through the example's scene, then the rules they rest on.
 /// </summary>
 public class JobTests
 {
